@@ -223,6 +223,41 @@ public class InGameMenu : MonoBehaviour {
                 nitroEnabled = false;
             }
         }
+
+        if (GUI.Button(new Rect((keyToCenter + 0 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), CarResetImage, "trans_button"))
+        {
+            resetCar = true;
+        }
+
+        // The equipment buttons fill the free slots of the row.
+        AWDactive = EquipmentButton(new Rect((keyToCenter + 2 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), AWDactive, AWDbought, AWDImage, AWD_off_Image);
+        ABSactive = EquipmentButton(new Rect((keyToCenter + 3 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), ABSactive, ABSbought, ABSImage, ABS_off_Image);
+        ESPactive = EquipmentButton(new Rect((keyToCenter + 4 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), ESPactive, ESPbought, ESPImage, ESP_off_Image);
+        TCactive = EquipmentButton(new Rect((keyToCenter + 6 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), TCactive, TCbought, TCImage, TC_off_Image);
+
+        if (theCarSettings)
+        {
+            theCarSettings.tractionAxle = (AWDactive && AWDbought) ? 2 : 1;
+            theCarSettings.abs = ABSactive && ABSbought;
+            theCarSettings.esp = ESPactive && ESPbought;
+            theCarSettings.tc = TCactive && TCbought;
+        }
+    }
+
+    /// <summary>
+    /// Draws an equipment button, on while active and bought. A click flips a bought item, and
+    /// advises buying one that is not. Returns the new active flag.
+    /// </summary>
+    bool EquipmentButton(Rect position, bool active, bool bought, Texture onImage, Texture offImage)
+    {
+        if (!GUI.Button(position, (active && bought) ? onImage : offImage, "trans_button"))
+            return active;
+        if (!bought)
+        {
+            adviseEquipMsg = true;
+            return active;
+        }
+        return !active;
     }
 
     void DeactivateJets()
@@ -409,8 +444,7 @@ public class InGameMenu : MonoBehaviour {
     {
         Time.timeScale = 0; //freeze the game
         showEndGame = true;
-        // The high score is worked out at once here, but LevelComplete delays it through
-        // PostScore.
+        // The high score is worked out at once, here and in LevelComplete.
         theCarMain.DisableCar(); //stop all scripts that manipulate the car
 
         GameObject InGameGUI = GameObject.Find("InGameGUI");
@@ -430,14 +464,17 @@ public class InGameMenu : MonoBehaviour {
 
         showEndGame = true;
 
-        Invoke("PostScore", 1);
+        PostScore();
 
         showLevelComplete = true;
+        // Level 10 is the last level.
+        if (levelNumber == 10)
+            showLevel10Complete = true;
     }
 
 
     /// <summary>
-    /// Post score delay - needed for timeScale overhang.
+    /// Determines the high score.
     /// </summary>
     public void PostScore()
     {

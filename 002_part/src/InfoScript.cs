@@ -56,6 +56,9 @@ public class InfoScript : MonoBehaviour{
 		} 
 		else if (touch.phase == TouchPhase.Ended)  
 		{
+			// The inertia starts from the last drag.
+			scrollVelocity = previousDelta / Time.deltaTime;
+			timeTouchPhaseEnded = Time.time;
 			previousDelta = 0;  
 		} 
 		else if (touch.phase == TouchPhase.Moved) 

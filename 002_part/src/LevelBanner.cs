@@ -21,8 +21,8 @@ public class LevelBanner : MonoBehaviour{
     }
 	
     public virtual void OnGUI () {
-        // Once hidden and slid back past the right edge, nothing more is drawn.
-        if (bannerLeft > Screen.width && !showBanner) return;
+        // Once hidden and slid back to the right edge, nothing more is drawn.
+        if (bannerLeft >= Screen.width && !showBanner) return;
 	
         GUI.skin = guiskin;
 	
