@@ -56,6 +56,7 @@ public static class SwarmLoginManager
 {
 	internal static Action<int> listeners;
 	public static void addLoginListener(Action<int> listener) => listeners += listener;
+	public static void removeLoginListener(Action<int> listener) => listeners -= listener;
 	internal static void Tell(int status) => listeners?.Invoke(status);
 }
 

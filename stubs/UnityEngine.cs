@@ -248,8 +248,11 @@ namespace UnityEngine
 		internal static string pendingScene;
 		internal static List<(float due, MonoBehaviour script, string method)> invokes = new List<(float, MonoBehaviour, string)>();
 
+		// Unloads the scene: each script's OnDestroy, then its objects are gone.
 		public static void Clear()
 		{
+			foreach (MonoBehaviour m in GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+				m.Call("OnDestroy");
 			GameObject.all.Clear();
 			invokes.Clear();
 		}

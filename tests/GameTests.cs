@@ -168,14 +168,14 @@ public class GameTests
 		Engine.Frame();
 		Assert.Equal((50, 90), (Stored("score"), Stored("HighScore1")));
 		Program.Click("Replay");
-		Assert.Equal("Track1Scene", Program.scene);
+		Assert.Equal(("Track1Scene", 1f), (Program.scene, Time.timeScale));
 
 		Play("Track10Scene", ("LevelNumber", 10));
 		Program.Do("send InGameGUI LevelComplete");
 		Engine.Frame();
 		Assert.True(Shown("Congratulations!\nYou have completed all the levels!"));
 		Program.Click("Done");
-		Assert.Equal("Main", Program.scene);
+		Assert.Equal(("Main", 1f), (Program.scene, Time.timeScale));
 	}
 
 	[Fact]

@@ -6,8 +6,7 @@ public class RateMeScript : MonoBehaviour
 	
 	void Start()
 	{
-		// Handlers are added on every Start and never removed, so a second instance or reload logs
-		// each click more than once.
+		// Handlers are added on every Start and removed in OnDestroy, so a reload logs each click once.
 		RateMeListener.OnRateClickedEvent += OnRateClicked;
 		RateMeListener.OnRemindMeClickedEvent += OnRemindMeClicked;
 		RateMeListener.OnCancelClickedEvent += OnCancelClicked;
@@ -22,6 +21,13 @@ public class RateMeScript : MonoBehaviour
 		{
 			RateMe.askToRate( APP_ID, "Rate this app!", "If you enjoy it, rate it!", "Rate", "Remind Me Later", "Don't ask again" );
 		}
+	}
+	
+	void OnDestroy()
+	{
+		RateMeListener.OnRateClickedEvent -= OnRateClicked;
+		RateMeListener.OnRemindMeClickedEvent -= OnRemindMeClicked;
+		RateMeListener.OnCancelClickedEvent -= OnCancelClicked;
 	}
 	
 	void OnRateClicked()

@@ -8,6 +8,7 @@ public class SwarmLogin : MonoBehaviour
 	private string applicationKey = "YOUR_SWARM_APP_KEY";
 	private bool showGUIFlag = true;
 	public GUISkin mainSkin;
+	private System.Action<int> loginListener;
 		
 	void Awake()
 	{
@@ -35,13 +36,12 @@ public class SwarmLogin : MonoBehaviour
 			{
 				Swarm.init (applicationId, applicationKey);
 			}
-			// If init fails, isInitialized stays false and the else branch still calls
-			// showLeaderboards.
+			// If init fails, isInitialized stays false and the button does nothing until pressed again.
 			if (Swarm.isInitialized () && !Swarm.isLoggedIn ()) 
 			{
 				Swarm.showLogin ();
 			}
-			else
+			else if (Swarm.isInitialized ())
 			{
 				Swarm.showLeaderboards();
 			}
@@ -59,7 +59,7 @@ public class SwarmLogin : MonoBehaviour
 			Debug.Log ("Is not enabled");
 		}
 		// Status 3 opens the leaderboards right after a successful login; 1, 2 and 4 only log.
-		SwarmLoginManager.addLoginListener(delegate (int status)
+		SwarmLoginManager.addLoginListener(loginListener = delegate (int status)
 		{
 			if (status == 3) 
 			{
@@ -78,6 +78,11 @@ public class SwarmLogin : MonoBehaviour
 				Debug.Log("user logged out!");
 			}
 		});
+	}
+	
+	void OnDestroy()
+	{
+		SwarmLoginManager.removeLoginListener(loginListener);
 	}
 	
 	/// <summary>

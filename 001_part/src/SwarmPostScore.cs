@@ -9,6 +9,7 @@ public class SwarmPostScore : MonoBehaviour
 	private int applicationId = 0;
 	private string applicationKey = "YOUR_SWARM_APP_KEY";
 	private bool showLoginPrompt = true;
+	private System.Action<int> loginListener;
 	
 	void Start ()
 	{
@@ -16,7 +17,7 @@ public class SwarmPostScore : MonoBehaviour
 		// listener.
 		SecuredPlayerPrefs.SetSecretKey("YOUR_SECRET_KEY");
 
-		SwarmLoginManager.addLoginListener(delegate (int status)
+		SwarmLoginManager.addLoginListener(loginListener = delegate (int status)
 		{
 			if (status == 3) 
 			{
@@ -44,6 +45,11 @@ public class SwarmPostScore : MonoBehaviour
 			showLoginPrompt = true;
 		}
 	}
+	void OnDestroy()
+	{
+		SwarmLoginManager.removeLoginListener(loginListener);
+	}
+	
 	void PostScore()
 	{
 		if (Swarm.isInitialized () && Swarm.isLoggedIn ()) 

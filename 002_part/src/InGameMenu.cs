@@ -173,6 +173,7 @@ public class InGameMenu : MonoBehaviour {
 
                 if (GUI.Button(new Rect(Screen.width / 2 - 70, Screen.height / 4 + 200, 140, 90), "Done"))
                 {
+                    Time.timeScale = 1; //the frozen time would carry into the loaded scene
                     Application.LoadLevel("Main");
                     showEndGame = false;
                 }
@@ -182,6 +183,7 @@ public class InGameMenu : MonoBehaviour {
                 if (GUI.Button(new Rect(Screen.width / 2 - 70, Screen.height / 4 + 120, 140, 90), "Replay"))
                 {
                     // The scene name is built from the level, e.g. level 3 loads "Track3Scene".
+                    Time.timeScale = 1;
                     Application.LoadLevel("Track" + levelNumber + "Scene");
                     showEndGame = false;
                 }
