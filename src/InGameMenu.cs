@@ -199,14 +199,13 @@ public class InGameMenu : MonoBehaviour {
     void ShowDashboard()
     {
         // Buttons are square, one seventh of the screen height, e.g. 91 px on a 640 px screen.
-        float h = Screen.height / 7.0f;
-        int i = (int)h;
+        int buttonSize = (int)(Screen.height / 7.0f);
         float keyToCenter = 1.4f;
         float increment = 0.8f;
 
         // The x position is (1.4 + 0.8) / 8 = 0.275 of the width. The bottom edge sits half a
         // button above the screen bottom.
-        if (GUI.Button(new Rect((keyToCenter + 1 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), cameraButtonImage, "trans_button"))
+        if (GUI.Button(new Rect((keyToCenter + 1 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), cameraButtonImage, "trans_button"))
         {
             MainCamera.Next();
         }
@@ -214,7 +213,7 @@ public class InGameMenu : MonoBehaviour {
         if (nitroEnabled)
         {
             // The nitro button sits at (1.4 + 4.0) / 8 = 0.675 of the width.
-            if (GUI.Button(new Rect((keyToCenter + 5 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), nitroButtonImage, "trans_button"))
+            if (GUI.Button(new Rect((keyToCenter + 5 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), nitroButtonImage, "trans_button"))
             {
                 // VelocityChange adds 20 units/s forward whatever the car's mass.
                 theCar.rigidbody.AddRelativeForce(new Vector3(0, 0, 20), ForceMode.VelocityChange);
@@ -226,16 +225,16 @@ public class InGameMenu : MonoBehaviour {
             }
         }
 
-        if (GUI.Button(new Rect((keyToCenter + 0 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), CarResetImage, "trans_button"))
+        if (GUI.Button(new Rect((keyToCenter + 0 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), CarResetImage, "trans_button"))
         {
             resetCar = true;
         }
 
         // The equipment buttons fill the free slots of the row.
-        AWDactive = EquipmentButton(new Rect((keyToCenter + 2 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), AWDactive, AWDbought, AWDImage, AWD_off_Image);
-        ABSactive = EquipmentButton(new Rect((keyToCenter + 3 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), ABSactive, ABSbought, ABSImage, ABS_off_Image);
-        ESPactive = EquipmentButton(new Rect((keyToCenter + 4 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), ESPactive, ESPbought, ESPImage, ESP_off_Image);
-        TCactive = EquipmentButton(new Rect((keyToCenter + 6 * increment) * Screen.width / 8, Screen.height - i * 1.5f, i, i), TCactive, TCbought, TCImage, TC_off_Image);
+        AWDactive = EquipmentButton(new Rect((keyToCenter + 2 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), AWDactive, AWDbought, AWDImage, AWD_off_Image);
+        ABSactive = EquipmentButton(new Rect((keyToCenter + 3 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), ABSactive, ABSbought, ABSImage, ABS_off_Image);
+        ESPactive = EquipmentButton(new Rect((keyToCenter + 4 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), ESPactive, ESPbought, ESPImage, ESP_off_Image);
+        TCactive = EquipmentButton(new Rect((keyToCenter + 6 * increment) * Screen.width / 8, Screen.height - buttonSize * 1.5f, buttonSize, buttonSize), TCactive, TCbought, TCImage, TC_off_Image);
 
         if (theCarSettings)
         {

@@ -30,7 +30,7 @@ public class SwarmLogin : MonoBehaviour
 		startWidth += cellWidth;
 		// Size comes from the width cached in Awake, so a later resize or rotation keeps the old
 		// layout.
-		if (GUI.Button (new Rect (startWidth, (float)(screenHeight - screenHeight / 4), cellWidth, cellHeight), swarmImage, "trans_button")) 
+		if (GUI.Button (new Rect (startWidth, screenHeight - screenHeight / 4, cellWidth, cellHeight), swarmImage, "trans_button")) 
 		{
 			if (!Swarm.isInitialized ()) 
 			{

@@ -57,7 +57,7 @@ public class SwarmPostScore : MonoBehaviour
 			int levelNumber = SecuredPlayerPrefs.GetInt("LevelNumber", 1);	
 			// Defaults to 1 when no score is stored, so a missing score still posts 1.
 			int currentScore = SecuredPlayerPrefs.GetInt("score", 1);
-			SwarmLeaderboard.submitScoreAndShowLeaderboard(swarmLeaderboardID[levelNumber-1], (float)currentScore);
+			SwarmLeaderboard.submitScoreAndShowLeaderboard(swarmLeaderboardID[levelNumber-1], currentScore);
 			// The score is reset only after submission, so the same stored score is never posted
 			// twice.
 			SecuredPlayerPrefs.SetInt("score", 0);
