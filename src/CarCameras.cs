@@ -30,6 +30,4 @@ public class CarCameras : MonoBehaviour {
 			m_DriverViewAngles = DriverFront.localEulerAngles;
 		}
 	}
-	public virtual void Main () {
-	}
 }

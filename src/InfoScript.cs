@@ -87,6 +87,4 @@ public class InfoScript : MonoBehaviour{
 			scrollVelocity = 0;  
 		}  
 	}
-
-    public virtual void Main() { }
 }

@@ -43,6 +43,4 @@ public class LevelBanner : MonoBehaviour{
     }
 	
     public virtual void HideShowBanner() { showBanner = false; }
-
-    public virtual void Main() { }
 }

@@ -22,6 +22,4 @@ public class LoadingScript : MonoBehaviour{
             Resources.UnloadUnusedAssets();
         }
     }
-
-    public virtual void Main() { }
 }

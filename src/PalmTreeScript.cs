@@ -4,10 +4,6 @@ using UnityEngine;
 public class PalmTreeScript : MonoBehaviour 
 {
 
-    public PalmTreeScript() // constructor
-	{
-
-	} 
     public virtual void Start () 
 	{
 		// Lift the tree 0.5 above the terrain height at its spot; only y changes, so x and z stay
@@ -17,6 +13,4 @@ public class PalmTreeScript : MonoBehaviour
 		theNewPosition.y = theTerrainHeight;
 		transform.position = theNewPosition;
 	}
-
-	public virtual void Main () {}
 }

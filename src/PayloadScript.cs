@@ -18,10 +18,6 @@ public class PayloadScript : MonoBehaviour
 	
 	public bool showReloadMenu;
 
-    public PayloadScript() // constructor
-	{
-
-	} 
     public virtual void Start () 
 	{
 		main = GameObject.Find("Main");
@@ -79,6 +75,4 @@ public class PayloadScript : MonoBehaviour
 
 		return;
 	}
-
-	public virtual void Main () {}
 }

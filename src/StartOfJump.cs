@@ -33,6 +33,4 @@ public class StartOfJump : MonoBehaviour
 
 		gateActive = false;
 	}
-
-	public virtual void Main () {}
 }

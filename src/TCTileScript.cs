@@ -4,10 +4,6 @@ using UnityEngine;
 public class TCTileScript : MonoBehaviour 
 {
 
-    public TCTileScript() // constructor
-	{
-
-	} 
     public virtual void Start () {
 		// The key must be set here, before Update reads SecuredPlayerPrefs.
 		SecuredPlayerPrefs.SetSecretKey("YOUR_SECRET_KEY");
@@ -22,6 +18,4 @@ public class TCTileScript : MonoBehaviour
 
 	
 	}
-
-	public virtual void Main () {}
 }

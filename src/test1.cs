@@ -5,10 +5,6 @@ public class test1 : MonoBehaviour
 {
 	public Texture icon;
 
-    public test1() // constructor
-	{
-
-	} 
     public virtual void Start () {  }
 	
 	// Update is called once per frame
@@ -21,6 +17,4 @@ public class test1 : MonoBehaviour
 		// not used.
 		GUI.Button(new Rect(0, 0, 100, 20), new GUIContent("Click me", icon));
 	}
-
-	public virtual void Main () {}
 }
